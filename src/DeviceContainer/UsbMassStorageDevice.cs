@@ -3,7 +3,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using Microsoft.Win32.SafeHandles;
-using DeviceAccess;
+using static DeviceContainer.DeviceAccess;
 
 namespace DeviceContainer
 {

@@ -112,7 +112,7 @@ namespace DeviceContainer
                         {
                             // Extent i lies at offset 8 + i * size of DISK_EXTENT. With a 24-byte
                             // struct, the second extent is at 8 + 24 = 32.
-                            IntPtr diskExtentPtr = new IntPtr(outBuff.ToInt32() + Marshal.SizeOf(typeof(Int64)) + (i * Marshal.SizeOf(typeof(DeviceAccess.DISK_EXTENT))));
+                            IntPtr diskExtentPtr = new IntPtr(outBuff.ToInt64() + Marshal.SizeOf(typeof(Int64)) + (i * Marshal.SizeOf(typeof(DeviceAccess.DISK_EXTENT))));
                             DeviceAccess.DISK_EXTENT diskExtent = (DeviceAccess.DISK_EXTENT)Marshal.PtrToStructure(diskExtentPtr, typeof(DeviceAccess.DISK_EXTENT));
                             diskNumbers.Add(diskExtent.DiskNumber);
                         }
