@@ -19,6 +19,7 @@ namespace DeviceContainer
         private static extern void HidD_GetHidGuid(out Guid HidGuid);
 
         [DllImport("hid.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.U1)]
         public static extern bool HidD_GetFeature(SafeFileHandle HidDeviceObject, byte[] ReportBuffer, int ReportBufferLength);
 
         public static Guid GetHidGuid()
