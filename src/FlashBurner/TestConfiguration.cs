@@ -187,9 +187,7 @@ namespace FlashBurner
             if(ControlsIndex == 1)
             {
 
-                Test.AutomaticFileGeneration = AutomaticRadioButton.Checked;
-
-                if(!Test.AutomaticFileGeneration)
+                if(!AutomaticRadioButton.Checked)
                 {
 
                     if(Directory.Exists(CustomPathTextBox.Text))
@@ -227,6 +225,7 @@ namespace FlashBurner
                     }
                 }
 
+                Test.AutomaticFileGeneration = AutomaticRadioButton.Checked;
                 Test.SelectedFileGenerationIndex   = comboBox1.SelectedIndex;
 
                 Test.InfiniteTestDuration          = InfiniteRadioButton.Checked;

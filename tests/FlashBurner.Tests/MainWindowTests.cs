@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static FlashBurner.Tests.FormAccess;
 
 namespace FlashBurner.Tests
 {
@@ -36,16 +35,6 @@ namespace FlashBurner.Tests
         {
             Window.Close();
             Directory.Delete(Dir, true);
-        }
-
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        static void Handle(object form, string handler, EventArgs e = null)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e ?? new CancelEventArgs() });
         }
 
         string Status { get { return Field<Label>(Window, "StatusLabel").Text; } }

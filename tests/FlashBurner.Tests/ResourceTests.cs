@@ -1,17 +1,12 @@
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static FlashBurner.Tests.FormAccess;
 
 namespace FlashBurner.Tests
 {
     public class ResourceTests
     {
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
-        }
-
         [Fact]
         public void DiskTestWindowOpensWithItsImages()
         {
