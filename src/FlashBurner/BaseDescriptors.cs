@@ -776,10 +776,9 @@ namespace FlashBurner
             
             if (!Program.USeDieIDinSerNum)
             {
-                // _SN_String aliases _Serial_String, so this write changes the stored serial bytes
-                // themselves; every later read of Serial_String and every later call sees 0xCA in
-                // place of the high byte of the first character.
-                byte[] _SN_String = _Serial_String;
+                // A copy of the serial bytes, so that the marker goes only into the written
+                // descriptors and the stored serial stays as it is.
+                byte[] _SN_String = (byte[])_Serial_String.Clone();
                 // Byte 1 is the zero high byte of the first UTF-16LE character, so this marker
                 // stands in for it in the written image only when the die ID is not used for the
                 // serial number.

@@ -92,6 +92,22 @@ namespace FlashBurner.Tests
         }
 
         [Fact]
+        public void SerialMarkerGoesOnlyIntoTheWrittenDescriptors()
+        {
+            Program.USeDieIDinSerNum = false;
+            BaseDescriptors desc = new BaseDescriptors();
+
+            List<byte> first = desc.GetDescriptors();
+            List<byte> second = desc.GetDescriptors();
+
+            Assert.Equal(first, second);
+            int serial = 18 + 10 + 4 + 50 + 62 + 2;
+            Assert.Equal(new byte[] { (byte)'1', 0xCA, (byte)'2', 0x00 }, first.Skip(serial).Take(4));
+            Assert.Equal("1234123412341234", desc.Serial_String);
+            Assert.Equal("22", desc.Serial_bLength);
+        }
+
+        [Fact]
         public void EditableFieldsAcceptValidValuesAndRefuseOthers()
         {
             BaseDescriptors desc = new BaseDescriptors();
