@@ -201,6 +201,7 @@ namespace DeviceContainer
                             // ParentPath                            
                             DeviceAccess.CM_Get_Device_ID(S3, deviceIDptr, padSize, 0);
                             D1._parentPath = Marshal.PtrToStringAuto(deviceIDptr);
+                            Marshal.FreeHGlobal(deviceIDptr);
 
                             // Properties that cannot be read come back as null, since null is
                             // passed as the default.
@@ -213,6 +214,7 @@ namespace DeviceContainer
                             _devicesList.Add(D1);
 
                         }
+                        Marshal.FreeHGlobal(detailDataBuffer);
 
                     }
                     // Advanced after every attempt so a failed enumeration is never retried at the
@@ -239,9 +241,11 @@ namespace DeviceContainer
             IntPtr buffer = Marshal.AllocHGlobal(size);
             if (!DeviceAccess.SetupDiGetDeviceRegistryProperty(_deviceInfoSet, ref devData, property, out type, buffer, size, out size))
             {
+                Marshal.FreeHGlobal(buffer);
                 return defaultValue;
             }
             string str = Marshal.PtrToStringAuto(buffer);
+            Marshal.FreeHGlobal(buffer);
             return str;
         }
 

@@ -215,9 +215,13 @@ namespace DeviceContainer
                 if (bReturnCode == true && dwRet > 0)
                 {
                     DISK_GEOMETRY_EX dg_output = (DISK_GEOMETRY_EX)Marshal.PtrToStructure(memory, typeof(DISK_GEOMETRY_EX));
+                    Marshal.FreeHGlobal(memory);
+                    hDisk.Close();
                     return dg_output;
                 }
+                Marshal.FreeHGlobal(memory);
             }
+            hDisk.Close();
 
             return new DISK_GEOMETRY_EX();
         }        
@@ -252,7 +256,9 @@ namespace DeviceContainer
                                                             out dwRet,
                                                             IntPtr.Zero
                                                             );
+                Marshal.FreeHGlobal(memory);
             }
+            hDisk.Close();
 
             return bRetVal;
         }   
@@ -413,7 +419,9 @@ namespace DeviceContainer
                             STORAGE_DEVICE_NUMBER dn_output = (STORAGE_DEVICE_NUMBER)Marshal.PtrToStructure(memory, typeof(STORAGE_DEVICE_NUMBER));
                             _diskNumber = dn_output.DeviceNumber;
                         }
+                        Marshal.FreeHGlobal(memory);
                     }
+                    hDisk.Close();
                 }
                 return _diskNumber;
             }
@@ -516,6 +524,10 @@ namespace DeviceContainer
                     }
                 }
             }
+            hDevice.Close();
+            Marshal.FreeHGlobal(psptd_output_buffer);
+            Marshal.FreeHGlobal(pcdb_input_buffer);
+            Marshal.FreeHGlobal(pdataBuffer);
             return bRetVal;
         }
 
@@ -598,6 +610,10 @@ namespace DeviceContainer
                     }
                 }
             }
+            hDevice.Close();
+            Marshal.FreeHGlobal(psptd_output_buffer);
+            Marshal.FreeHGlobal(pcdb_input_buffer);
+            Marshal.FreeHGlobal(pdataBuffer);
             
             return bRetVal;
         }

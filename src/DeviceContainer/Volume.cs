@@ -117,11 +117,13 @@ namespace DeviceContainer
                             diskNumbers.Add(diskExtent.DiskNumber);
                         }
                     }
+                    Marshal.FreeHGlobal(outBuff);
                 }
+                devHandle.Close();
             }
-            // This is set on every path, so a finished lookup is never repeated.
-            _diskNumbers = new int[diskNumbers.Count];
-            diskNumbers.CopyTo(_diskNumbers);
+            // This is set on every path, so a finished lookup is never repeated. The array is
+            // filled before it is published, so a reader never sees it half done.
+            _diskNumbers = diskNumbers.ToArray();
         }
 
         /// <summary>
@@ -141,7 +143,9 @@ namespace DeviceContainer
 
                 int retVal = 0;
                 success = FilesAccess.DeviceIoControl(devHandle, (uint)DeviceAccess.EIOControlCode.VolumeDismount, IntPtr.Zero, 0, IntPtr.Zero, 0, out retVal, IntPtr.Zero);
+                Marshal.FreeHGlobal(outBuff);
             }
+            devHandle.Close();
 
             return success;
         }
@@ -185,7 +189,9 @@ namespace DeviceContainer
                             DeviceAccess.STORAGE_DEVICE_NUMBER volStorageDeviceNumber = (DeviceAccess.STORAGE_DEVICE_NUMBER)Marshal.PtrToStructure(outBuff, typeof(DeviceAccess.STORAGE_DEVICE_NUMBER));
                             _volumeNumber = volStorageDeviceNumber.DeviceNumber;
                         }
+                        Marshal.FreeHGlobal(outBuff);
                     }
+                    devHandle.Close();
                 }
                 return _volumeNumber;
             }
