@@ -388,6 +388,10 @@ namespace FlashBurner
                 // 32 digits reach the container ID.
                 if (ValidateMaximumStringLenght(value, 64))
                 {
+                    // The container ID is made from the serial's hex digits, so a serial that is
+                    // not hex throws FormatException here, before anything is replaced.
+                    byte[] SerialDigits = new byte[(value.Length + 1) / 2];
+                    StringToMultipleBytes2(value, ref SerialDigits);
                     _Serial_String = GetBytesFromStringDescriptor(value);
                     _Serial_bLength = Convert.ToByte(_Serial_String.Length + 2);
                     // Keeps the container ID in step with the serial; it must run after
@@ -903,7 +907,7 @@ namespace FlashBurner
                 _containerID[i] = 0;
             }
             // Any character that is not a hex digit makes Byte.Parse throw FormatException, so a
-            // serial such as "SN-01" cannot be set without an exception here.
+            // serial such as "SN-01" cannot be set; the Serial_String setter parses it first.
             StringToMultipleBytes2(Serial_String, ref tempByteArr);
             // Array.Copy would throw if more than 16 bytes were copied into the fixed 16-byte ID,
             // so longer serials are cut to their first 32 digits.

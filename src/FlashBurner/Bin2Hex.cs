@@ -88,9 +88,9 @@ namespace FlashBurner
                     {                                        
                         List<byte> listRecordData = new List<byte>();
                         hexRecord = ":";
-                        // After the loop addr equals the number of bytes already written, so this
-                        // is the remainder.
-                        RecordLength = (byte)(BinData.Count - addr);
+                        // The remainder is taken from the end of the image, because addr has
+                        // wrapped when more than 64 KiB were already written.
+                        RecordLength = (byte)(BinData.Count % num_data_bytes_per_record);
                         hexRecord += RecordLength.ToString("X2");
                         listRecordData.Add(RecordLength);
                         hexRecord += addr.ToString("X4");
@@ -98,7 +98,7 @@ namespace FlashBurner
                         hexRecord += "00";       //Record is Data
                         listRecordData.Add(0);
 
-                        List<byte> dataBytes = BinData.GetRange((int)addr, RecordLength);
+                        List<byte> dataBytes = BinData.GetRange(BinData.Count - RecordLength, RecordLength);
                         listRecordData.AddRange(dataBytes);
                         foreach (byte dataByte in dataBytes)
                         {

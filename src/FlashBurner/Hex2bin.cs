@@ -108,13 +108,13 @@ namespace FlashBurner
                         // ignored.
                         if (HexContent[i].StartsWith(":00000001FF"))
                         {
-                            break;
+                            return true;
                         }
                         else if (HexContent[i].StartsWith(":"))
                         {
-                            // Lines of 13 characters or fewer are rejected before any Substring
-                            // call reads past the end.
-                            if (HexContent[i].Length <= 13)
+                            // Lines shorter than a record with one data byte (13 characters)
+                            // are rejected before any Substring call reads past the end.
+                            if (HexContent[i].Length < 13)
                             {
                                 Message = "Invalid File. Line " + (i + 1) + " is too short.";
                                 return false;
@@ -181,7 +181,7 @@ namespace FlashBurner
                             // line count.
                             if (i == HexContent[i].Length)
                             {
-                                Message = "Invalid File. End of file was reached with having a proper identifier.";
+                                Message = "Invalid File. End of file was reached without having a proper identifier.";
                             }
                             else
                             {
@@ -190,7 +190,9 @@ namespace FlashBurner
                             return false;
                         }
                     }
-                    return true;
+                    // The lines ran out before the end-of-file record.
+                    Message = "Invalid File. End of file was reached without having a proper identifier.";
+                    return false;
                 }
             }
             catch (Exception E)

@@ -210,7 +210,7 @@ namespace FlashBurner
             {
                 cap = ( ( (double)SizeInBytes ) / 1024 / 1024 / 1024 ).ToString ( "#,##0.##" ) + " GB";
             }
-            if ( SizeInBytes > (long)1099511627776 )
+            if ( SizeInBytes >= (long)1099511627776 )
             {
                 cap = ( ( (double)SizeInBytes ) / 1024 / 1024 / 1024 / 1024 ).ToString ( "#,##0.##" ) + " TB";
             }
@@ -1080,7 +1080,8 @@ namespace FlashBurner
         /// <summary>
         /// Compares byte by byte until a mismatch or until either file ends. Files of different
         /// length differ: "abc" against "abcd" reads -1 against 'd' at the fourth byte. A missing
-        /// file or a read exception also returns false.
+        /// file, one that another program holds open for writing, or a read exception also returns
+        /// false. Both files are opened for reading only, so read-only copies compare too.
         /// </summary>
         private bool CompareFiles ( string file1, string file2 )
         {
@@ -1096,8 +1097,8 @@ namespace FlashBurner
                 if ( File.Exists ( file1 ) && File.Exists ( file2 ) )
                 {
                     // Open the two files.
-                    using ( fs1 = new FileStream ( file1, FileMode.Open ) )
-                    using ( fs2 = new FileStream ( file2, FileMode.Open ) )
+                    using ( fs1 = new FileStream ( file1, FileMode.Open, FileAccess.Read ) )
+                    using ( fs2 = new FileStream ( file2, FileMode.Open, FileAccess.Read ) )
                     {
                         do
                         {
@@ -1129,7 +1130,7 @@ namespace FlashBurner
                     return false;
                 }
             }
-            catch ( FileNotFoundException e )
+            catch ( IOException e )
             {
                 PrintToLog ( "Error comparing files. " + e.Message );
 

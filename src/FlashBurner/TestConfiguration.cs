@@ -62,7 +62,7 @@ namespace FlashBurner
                 HoursTextBox.Enabled    = Test.TimeTestDuration;
                 MinutesTextBox.Enabled  = Test.TimeTestDuration;
 
-                HoursTextBox.Text   = Test.MaxTestTime.Hours.ToString();
+                HoursTextBox.Text   = ((int)Test.MaxTestTime.TotalHours).ToString();
                 MinutesTextBox.Text = Test.MaxTestTime.Minutes.ToString();
             }
             else if(ControlsIndex == 0)
@@ -118,6 +118,7 @@ namespace FlashBurner
 
                 if(subkey != null){
                     exFATavailable = true;
+                    subkey.Close();
                 }      
             }
 
@@ -172,10 +173,11 @@ namespace FlashBurner
                     if (c < '0' || c > '9')
                     {
                         // Setting Text raises TextChanged again, so this method runs once more on
-                        // the shortened text.
+                        // the shortened text and removes the rest; chars no longer matches it.
                         tb.Text = tb.Text.Remove(i, 1);
                         tb.SelectionStart = i;
                         correct = false;
+                        break;
                     }
                 }
             }

@@ -69,6 +69,12 @@ namespace FlashBurner.Tests
             Walk(bytes);
             Assert.Equal("ABCDEF0123", desc.Serial_String);
             Assert.Equal("00000000000000000000002301EFCDAB", desc.containerID);
+
+            // A serial that is not hex is refused before anything changes.
+            Assert.Throws<System.FormatException>(() => desc.Serial_String = "SN-01");
+            Assert.Equal("ABCDEF0123", desc.Serial_String);
+            Assert.Equal("16", desc.Serial_bLength);
+            Assert.Equal("00000000000000000000002301EFCDAB", desc.containerID);
         }
 
         [Fact]

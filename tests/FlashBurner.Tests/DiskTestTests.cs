@@ -111,6 +111,31 @@ namespace FlashBurner.Tests
         }
 
         [Fact]
+        public void CustomFilesHeldOpenElsewherePassTheCompare()
+        {
+            string custom = Path.Combine(Path.GetTempPath(), "FlashBurnerCustom" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(custom);
+            string file = Path.Combine(custom, "custom.test");
+            File.WriteAllBytes(file, Enumerable.Range(0, 500 * 1024).Select(i => (byte)(i % 251)).ToArray());
+            Test.AutomaticFileGeneration = false;
+            Test.CustomTestFilesdirectory = custom;
+            Test.MaxIterationsCount = 1;
+            Tree.SelectedNode = Tree.Nodes[0];
+
+            List<string> shown;
+            // Another program reads the file all through the test.
+            using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                shown = RunTest();
+            }
+            Directory.Delete(custom, true);
+
+            Assert.Empty(shown);
+            Assert.Equal("Passed", Text("StatusLabel"));
+            Assert.Contains("Files are identical.", File.ReadAllText(Text("LogFileTextBox")));
+        }
+
+        [Fact]
         public void ConfigurationRefusesBadValuesAndKeepsTheEarlierSettings()
         {
             Tree.SelectedNode = Tree.Nodes[1];
@@ -139,10 +164,21 @@ namespace FlashBurner.Tests
             TextBox iterations = Field<TextBox>(Config, "IterationsTextBox");
             iterations.Text = "1x2";
             Assert.Equal("12", iterations.Text);
+            iterations.Text = "a1b";
+            Assert.Equal("1", iterations.Text);
             iterations.Text = "";
             shown = MessageBoxes.Capture(() => Handle(Config, "OkConfigButton_Click"));
             Assert.Equal(new[] { "Missing Iterations Limit: Please enter the limit in iterations first." }, shown);
             Assert.Equal(5u, Test.MaxIterationsCount);
+
+            // A time limit of a day or more is shown whole and saved back unchanged.
+            Test.IterationsTestDuration = false;
+            Test.TimeTestDuration = true;
+            Test.MaxTestTime = new TimeSpan(30, 15, 0);
+            Handle(Window, "FileTransferConfigButton_Click");
+            Assert.Equal("30", Field<TextBox>(Config, "HoursTextBox").Text);
+            Handle(Config, "OkConfigButton_Click");
+            Assert.Equal(new TimeSpan(30, 15, 0), Test.MaxTestTime);
         }
     }
 }

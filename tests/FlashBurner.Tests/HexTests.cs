@@ -25,8 +25,8 @@ namespace FlashBurner.Tests
         {
             List<byte> data;
             string message;
-            Assert.True(Read(new[] { ":020000040800F2", ":0300000001020AF0", ":02000300FF0BF1", ":00000001FF", "junk" }, out data, out message), message);
-            Assert.Equal(new byte[] { 0x01, 0x02, 0x0A, 0xFF, 0x0B }, data);
+            Assert.True(Read(new[] { ":020000040800F2", ":0300000001020AF0", ":02000300FF0BF1", ":010005000CEE", ":00000001FF", "junk" }, out data, out message), message);
+            Assert.Equal(new byte[] { 0x01, 0x02, 0x0A, 0xFF, 0x0B, 0x0C }, data);
         }
 
         [Theory]
@@ -37,6 +37,7 @@ namespace FlashBurner.Tests
         [InlineData(":0300000201020AEE", "Unsupported record type. (Line 2).")]
         [InlineData(":0300000001020AF1", "Checksum @ line 2 does not match.")]
         [InlineData("0300000001020AF0", "File Content at line 2 is not valid.")]
+        [InlineData(":0300000001020AF0", "End of file was reached without having a proper identifier.")]
         public void Hex2binRefusesBrokenFiles(string line, string expected)
         {
             List<byte> data;
@@ -59,9 +60,11 @@ namespace FlashBurner.Tests
         [Fact]
         public void Bin2HexOutputReadsBackThroughHex2bin()
         {
-            List<byte> image = Enumerable.Range(0, 1000).Select(i => (byte)(i * 7)).ToList();
+            // Past 64 KiB the record addresses wrap, and the last, shorter record still holds the tail.
+            foreach (int size in new[] { 1000, 65536 + 100 })
             foreach (Bin2Hex.IhexType type in new[] { Bin2Hex.IhexType.I8HEX, Bin2Hex.IhexType.I16HEX, Bin2Hex.IhexType.I32HEX })
             {
+                List<byte> image = Enumerable.Range(0, size).Select(i => (byte)(i % 251)).ToList();
                 List<string> hex = new Bin2Hex(image, type, true, Header).HexData;
                 Assert.Equal(":00000001FF", hex.Last());
 
