@@ -93,8 +93,8 @@ namespace DeviceContainer
             // empty array rather than null.
             if ((((LogicalDrive != null) && (LogicalDrive.Substring(0, 1) != "A"))))
             {
-                // "\\.\E:" opens the volume itself. The 3 is the Win32 OPEN_EXISTING disposition.
-                SafeFileHandle devHandle = FilesAccess.CreateFile("\\\\.\\" + LogicalDrive, (uint)DeviceAccess.DesiredAccess.GenericRead, (int)DeviceAccess.ShareMode.Share, IntPtr.Zero, 3, 0, IntPtr.Zero);
+                // "\\.\E:" opens the volume itself.
+                SafeFileHandle devHandle = FilesAccess.CreateFile("\\\\.\\" + LogicalDrive, (uint)DeviceAccess.DesiredAccess.GenericRead, (int)DeviceAccess.ShareMode.Share, IntPtr.Zero, FilesAccess.OPEN_EXISTING, 0, IntPtr.Zero);
                 if (!devHandle.IsInvalid)
                 {
                     int buffSize = 1024;
@@ -132,7 +132,7 @@ namespace DeviceContainer
         /// </summary>
         public bool DismountVolume()
         {
-            SafeFileHandle devHandle = FilesAccess.CreateFile(_path, (uint)(DeviceAccess.DesiredAccess.GenericRead | DeviceAccess.DesiredAccess.GenericWrite), (int)DeviceAccess.ShareMode.Share, IntPtr.Zero, 3, 0, IntPtr.Zero);
+            SafeFileHandle devHandle = FilesAccess.CreateFile(_path, (uint)(DeviceAccess.DesiredAccess.GenericRead | DeviceAccess.DesiredAccess.GenericWrite), (int)DeviceAccess.ShareMode.Share, IntPtr.Zero, FilesAccess.OPEN_EXISTING, 0, IntPtr.Zero);
 
             bool success = false;
 
@@ -176,7 +176,7 @@ namespace DeviceContainer
                 // reads retry.
                 if (_volumeNumber == -1)
                 {
-                    SafeFileHandle devHandle = FilesAccess.CreateFile(_path, (uint)DeviceAccess.DesiredAccess.GenericRead, (int)DeviceAccess.ShareMode.Share, IntPtr.Zero, 3, 0, IntPtr.Zero);
+                    SafeFileHandle devHandle = FilesAccess.CreateFile(_path, (uint)DeviceAccess.DesiredAccess.GenericRead, (int)DeviceAccess.ShareMode.Share, IntPtr.Zero, FilesAccess.OPEN_EXISTING, 0, IntPtr.Zero);
                     if (!devHandle.IsInvalid)
                     {
                         int buffSize = 1024;

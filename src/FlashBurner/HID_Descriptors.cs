@@ -24,14 +24,14 @@ namespace FlashBurner
 		/// <summary>
 		/// 0x04 marks an interface descriptor in USB.
 		/// </summary>
-		private Byte _bDescriptorType = 0x04;
+		private Byte _bDescriptorType = BaseDescriptors.USB_DT_INTERFACE;
 		[Category("01. Interface (HID)")]
 		public string bDescriptorType
 		{
 			get { return (_bDescriptorType.ToString("X2")); }
 		}
 
-		private Byte _bInterfaceNumber = 0x01;
+		private Byte _bInterfaceNumber = BaseDescriptors.HID_INTERFACE_NUM;
 		[Category("01. Interface (HID)")]
 		public string bInterfaceNumber
 		{
@@ -103,7 +103,7 @@ namespace FlashBurner
 		/// <summary>
 		/// 0x21 is the HID descriptor type.
 		/// </summary>
-		private Byte _bDescriptorType_6 = 0x21;
+		private Byte _bDescriptorType_6 = BaseDescriptors.USB_DT_HID;
 		[Category("02. HID Descriptor")]
 		public string bDescriptorType_6
 		{
@@ -140,7 +140,7 @@ namespace FlashBurner
         /// <summary>
         /// 0x22 names the report descriptor, whose length comes next.
         /// </summary>
-        private Byte _bDescriptorType_7 = 0x22;
+        private Byte _bDescriptorType_7 = BaseDescriptors.USB_DT_REPORT;
         [Category("02. HID Descriptor")]
         public string bDescriptorType_7
         {
@@ -365,7 +365,7 @@ namespace FlashBurner
 			get { return (_bLength_2.ToString("X2")); }
 		}
 
-		private Byte _bDescriptorType_2 = 0x05;
+		private Byte _bDescriptorType_2 = BaseDescriptors.USB_DT_ENDPOINT;
 		[Category("07. Endpoint Descriptor: Burner HID Interrupt IN")]
 		public string bDescriptorType_2
 		{
@@ -426,7 +426,7 @@ namespace FlashBurner
 			get { return (_bLength_3.ToString("X2")); }
 		}
 
-		private Byte _bDescriptorType_3 = 0x30;
+		private Byte _bDescriptorType_3 = BaseDescriptors.USB_DT_SUPERSPEED_ENDPT_COMPANION;
 		[Category("08. Endpoint Companion: Burner HID Interrupt IN")]
 		public string bDescriptorType_3
 		{
@@ -466,7 +466,7 @@ namespace FlashBurner
 			get { return (_bLength_4.ToString("X2")); }
 		}
 
-		private Byte _bDescriptorType_4 = 0x05;
+		private Byte _bDescriptorType_4 = BaseDescriptors.USB_DT_ENDPOINT;
 		[Category("09. Endpoint Descriptor: Burner HID Interrupt OUT")]
 		public string bDescriptorType_4
 		{
@@ -513,7 +513,7 @@ namespace FlashBurner
 			get { return (_bLength_5.ToString("X2")); }
 		}
 
-		private Byte _bDescriptorType_5 = 0x30;
+		private Byte _bDescriptorType_5 = BaseDescriptors.USB_DT_SUPERSPEED_ENDPT_COMPANION;
 		[Category("10. Endpoint Companion: Burner HID Interrupt OUT")]
 		public string bDescriptorType_5
 		{

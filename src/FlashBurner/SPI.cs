@@ -82,7 +82,7 @@ namespace FlashBurner
             SpinOnTXAvailable();
 
             // Send Read Data Opcode
-            WRITE_REG32(SPI_DAT1, 0x1400_0000u | opcode);
+            WRITE_REG32(SPI_DAT1, SPICS_HOLD | SPI_WDEL | opcode);
             // Every written byte clocks one byte back, so the receive buffer is read and discarded
             // to keep reads aligned with later bytes.
             SpinOnRXValid();
@@ -95,7 +95,7 @@ namespace FlashBurner
             for (i = 0; i < 3; i++)
             {
                 SpinOnTXAvailable();
-                WRITE_REG32(SPI_DAT1, 0x1400_0000 | (iAddress >> (16 - (i * 8))) & 0xFF);
+                WRITE_REG32(SPI_DAT1, SPICS_HOLD | SPI_WDEL | (iAddress >> (16 - (i * 8))) & 0xFF);
                 SpinOnRXValid();
                 temp = READ32(SPI_BUF); // Dummy clock
             }

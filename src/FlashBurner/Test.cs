@@ -231,7 +231,7 @@ namespace FlashBurner
 
             try
             {
-                FileHandle = FilesAccess.CreateFile ( FileName, 0x40000000u /*GENERIC_WRITE*/, 2 /*FILE_SHARE_WRITE*/, IntPtr.Zero, 2 /*CREATE_ALWAYS*/, 0, IntPtr.Zero );
+                FileHandle = FilesAccess.CreateFile ( FileName, (uint)DeviceAccess.DesiredAccess.GenericWrite, FilesAccess.FILE_SHARE_WRITE, IntPtr.Zero, 2 /*CREATE_ALWAYS*/, 0, IntPtr.Zero );
 
                 if ( FileHandle.IsInvalid )
                 {

@@ -19,7 +19,7 @@ namespace FlashBurner
         /// endpoints an endpoint descriptor, a SuperSpeed endpoint companion and a UAS pipe usage
         /// descriptor. No member here changes a field after construction.
         /// </summary>
-        private byte _bDescriptorType = 0x04;
+        private byte _bDescriptorType = BaseDescriptors.USB_DT_INTERFACE;
         private byte _bInterfaceNumber;
         /// <summary>
         /// Alternate setting 1 of interface bInterfaceNumber, which the host selects with
@@ -33,7 +33,7 @@ namespace FlashBurner
         /// </summary>
         private byte _bInterfaceClass = 0x08;
         private byte _bInterfaceSubClass = 0x06;
-        private byte _bInterfaceProtocol = 0x62;
+        private byte _bInterfaceProtocol = BaseDescriptors.UAS_INTERFACE_PROTCOL_CODE;
         /// <summary>
         /// Zero means the interface has no string descriptor.
         /// </summary>
@@ -68,7 +68,7 @@ namespace FlashBurner
         /// Endpoint descriptors are 7 bytes of type 0x05. 0x82 is IN endpoint 2 (bit 7 set), and
         /// 0x02 in bmAttributes marks it as bulk.
         /// </summary>
-        private byte _bDescriptorType_2 = 0x05;
+        private byte _bDescriptorType_2 = BaseDescriptors.USB_DT_ENDPOINT;
         private byte _bEndpointAddress = 0x82;
         private byte _bmAttributes = 0x02;
         /// <summary>
@@ -99,13 +99,13 @@ namespace FlashBurner
         /// SuperSpeed endpoint companion, 6 bytes of type 0x30. bMaxBurst 0x0F allows bursts of 15
         /// + 1 = 16 packets.
         /// </summary>
-        private byte _bDescriptorType_3 = 0x30;
-        private byte _bMaxBurst = 0x0F;
+        private byte _bDescriptorType_3 = BaseDescriptors.USB_DT_SUPERSPEED_ENDPT_COMPANION;
+        private byte _bMaxBurst = BaseDescriptors.MAX_BURST_SIZE;
         /// <summary>
         /// For bulk endpoints the low five bits give MaxStreams as a power of two, so 0x05 gives
         /// 2^5 = 32 streams.
         /// </summary>
-        private byte _bmAttributes_2 = 0x05;
+        private byte _bmAttributes_2 = BaseDescriptors.MAX_STREAMS;
         /// <summary>
         /// wBytesPerInterval applies only to periodic endpoints, so it stays zero on these bulk
         /// ones.
@@ -129,7 +129,7 @@ namespace FlashBurner
         /// UAS pipe usage descriptor, 4 bytes of class-specific type 0x24. Pipe ID 2 marks this
         /// endpoint as the Status pipe.
         /// </summary>
-        private byte _bDescriptorType_6 = 0x24;
+        private byte _bDescriptorType_6 = BaseDescriptors.USB_DT_PIPE_USAGE;
         private byte _bPipeID = 0x02;
         private byte _reserved = 0x00;
         [Category("04. Pipe Usage: UAS Bulk-In STATUS")]
@@ -144,7 +144,7 @@ namespace FlashBurner
         // Endpoint Descriptor: UAS Bulk-Out COMMAND
         //------------------------------------------------------------------------------------------------
         private byte _bLength_4 = 0x07;
-        private byte _bDescriptorType_4 = 0x05;
+        private byte _bDescriptorType_4 = BaseDescriptors.USB_DT_ENDPOINT;
         /// <summary>
         /// 0x02 is OUT endpoint 2, which has the same number as the status endpoint but the
         /// opposite direction.
@@ -169,8 +169,8 @@ namespace FlashBurner
         // Endpoint Companion: UAS Bulk-Out COMMAND
         //------------------------------------------------------------------------------------------------
         private byte _bLength_5 = 0x06;
-        private byte _bDescriptorType_5 = 0x30;
-        private byte _bMaxBurst_2 = 0x0F;
+        private byte _bDescriptorType_5 = BaseDescriptors.USB_DT_SUPERSPEED_ENDPT_COMPANION;
+        private byte _bMaxBurst_2 = BaseDescriptors.MAX_BURST_SIZE;
         /// <summary>
         /// Left at 0, so the command pipe has no streams, unlike the three others set to 0x05.
         /// </summary>
@@ -190,7 +190,7 @@ namespace FlashBurner
         // Pipe Usage: UAS Bulk-Out COMMAND
         //------------------------------------------------------------------------------------------------
         private byte _bLength_7 = 0x04;
-        private byte _bDescriptorType_7 = 0x24;
+        private byte _bDescriptorType_7 = BaseDescriptors.USB_DT_PIPE_USAGE;
         /// <summary>
         /// Pipe ID 1 is the Command pipe.
         /// </summary>
@@ -208,7 +208,7 @@ namespace FlashBurner
         // Endpoint Descriptor: UAS Bulk-In DATA
         //------------------------------------------------------------------------------------------------
         private byte _bLength_8 = 0x07;
-        private byte _bDescriptorType_8 = 0x05;
+        private byte _bDescriptorType_8 = BaseDescriptors.USB_DT_ENDPOINT;
         /// <summary>
         /// 0x83 is IN endpoint 3.
         /// </summary>
@@ -232,9 +232,9 @@ namespace FlashBurner
         // Endpoint Companion: UAS Bulk-In DATA
         //------------------------------------------------------------------------------------------------
         private byte _bLength_9 = 0x06;
-        private byte _bDescriptorType_9 = 0x30;
-        private byte _bMaxBurst_3 = 0x0F;
-        private byte _bmAttributes_6 = 0x05;
+        private byte _bDescriptorType_9 = BaseDescriptors.USB_DT_SUPERSPEED_ENDPT_COMPANION;
+        private byte _bMaxBurst_3 = BaseDescriptors.MAX_BURST_SIZE;
+        private byte _bmAttributes_6 = BaseDescriptors.MAX_STREAMS;
         private byte[] _wBytesPerInterval_3 = new byte[2];
         [Category("08. Endpoint Companion: UAS Bulk-In DATA")]
         public string bLength_9 { get { return _bLength_9.ToString("X2"); } }
@@ -250,7 +250,7 @@ namespace FlashBurner
         // Pipe Usage : UAS Bulk-In DATA
         //------------------------------------------------------------------------------------------------
         private byte _bLength_A = 0x04;
-        private byte _bDescriptorType_A = 0x24;
+        private byte _bDescriptorType_A = BaseDescriptors.USB_DT_PIPE_USAGE;
         /// <summary>
         /// Pipe ID 3 is the Data-In pipe.
         /// </summary>
@@ -268,7 +268,7 @@ namespace FlashBurner
         // Endpoint Descriptor: UAS Bulk-Out DATA
         //------------------------------------------------------------------------------------------------
         private byte _bLength_B = 0x07;
-        private byte _bDescriptorType_B = 0x05;
+        private byte _bDescriptorType_B = BaseDescriptors.USB_DT_ENDPOINT;
         /// <summary>
         /// 0x03 is OUT endpoint 3.
         /// </summary>
@@ -292,9 +292,9 @@ namespace FlashBurner
         // Endpoint Companion: UAS Bulk-Out DATA
         //------------------------------------------------------------------------------------------------
         private byte _bLength_C = 0x06;
-        private byte _bDescriptorType_C = 0x30;
-        private byte _bMaxBurst_4 = 0x0F;
-        private byte _bmAttributes_8 = 0x05;
+        private byte _bDescriptorType_C = BaseDescriptors.USB_DT_SUPERSPEED_ENDPT_COMPANION;
+        private byte _bMaxBurst_4 = BaseDescriptors.MAX_BURST_SIZE;
+        private byte _bmAttributes_8 = BaseDescriptors.MAX_STREAMS;
         private byte[] _wBytesPerInterval_4 = new byte[2];
         [Category("11. Endpoint Companion: UAS Bulk-Out DATA")]
         public string bLength_C { get { return _bLength_C.ToString("X2"); } }
@@ -310,7 +310,7 @@ namespace FlashBurner
         // Pipe Usage: UAS Bulk-Out DATA
         //------------------------------------------------------------------------------------------------
         private byte _bLength_D = 0x04;
-        private byte _bDescriptorType_D = 0x24;
+        private byte _bDescriptorType_D = BaseDescriptors.USB_DT_PIPE_USAGE;
         /// <summary>
         /// Pipe ID 4 is the Data-Out pipe.
         /// </summary>
