@@ -174,14 +174,14 @@ namespace FlashBurner
             byte checksum=0;
             foreach (byte singleByte in Data)
             {
-                checksum = (byte)(checksum + (byte)singleByte);
+                checksum = (byte)(checksum + singleByte);
             }
             return checksum;
         }
         byte Complement(byte DataIn)
         {
             // Negation modulo 256: 0x10 gives 0xF0, and 0 stays 0.
-            byte result = (byte)(-(byte)DataIn);
+            byte result = (byte)(-DataIn);
             return result;
         }
     }

@@ -194,23 +194,23 @@ namespace FlashBurner
         {
             string cap = "";
 
-            if ( ( SizeInBytes >= (long)0 ) && ( SizeInBytes < (long)1024 ) )
+            if ( ( SizeInBytes >= 0 ) && ( SizeInBytes < 1024 ) )
             {
                 cap = ( (double)SizeInBytes ).ToString ( "#,##0.##" ) + " bytes";
             }
-            if ( ( SizeInBytes >= (long)1024 ) && ( SizeInBytes < (long)1048576 ) )
+            if ( ( SizeInBytes >= 1024 ) && ( SizeInBytes < 1048576 ) )
             {
                 cap = ( ( (double)SizeInBytes ) / 1024 ).ToString ( "#,##0.##" ) + " KB";
             }
-            if ( ( SizeInBytes >= (long)1048576 ) && ( SizeInBytes < (long)1073741824 ) )
+            if ( ( SizeInBytes >= 1048576 ) && ( SizeInBytes < 1073741824 ) )
             {
                 cap = ( ( (double)SizeInBytes ) / 1024 / 1024 ).ToString ( "#,##0.##" ) + " MB";
             }
-            if ( ( SizeInBytes >= (long)1073741824 ) && ( SizeInBytes < (long)1099511627776 ) )
+            if ( ( SizeInBytes >= 1073741824 ) && ( SizeInBytes < 1099511627776 ) )
             {
                 cap = ( ( (double)SizeInBytes ) / 1024 / 1024 / 1024 ).ToString ( "#,##0.##" ) + " GB";
             }
-            if ( SizeInBytes >= (long)1099511627776 )
+            if ( SizeInBytes >= 1099511627776 )
             {
                 cap = ( ( (double)SizeInBytes ) / 1024 / 1024 / 1024 / 1024 ).ToString ( "#,##0.##" ) + " TB";
             }
@@ -896,27 +896,27 @@ namespace FlashBurner
         /// </summary>
         private long GetTestFileSize ( int index )
         {
-            long sizeInBytes = (long)1024;
+            long sizeInBytes = 1024;
 
             switch ( index )
             {
                 case 0:
-                    sizeInBytes = sizeInBytes * (long)500;
+                    sizeInBytes = sizeInBytes * 500;
                     break;
                 case 1:
-                    sizeInBytes = sizeInBytes * (long)1024;
+                    sizeInBytes = sizeInBytes * 1024;
                     break;
                 case 2:
-                    sizeInBytes = sizeInBytes * (long)10240;
+                    sizeInBytes = sizeInBytes * 10240;
                     break;
                 case 3:
-                    sizeInBytes = sizeInBytes * (long)102400;
+                    sizeInBytes = sizeInBytes * 102400;
                     break;
                 case 4:
-                    sizeInBytes = sizeInBytes * (long)1048576;
+                    sizeInBytes = sizeInBytes * 1048576;
                     break;
                 case 5:
-                    sizeInBytes = sizeInBytes * (long)1048576 * 10;
+                    sizeInBytes = sizeInBytes * 1048576 * 10;
                     break;
                 default:
                     break;
@@ -936,7 +936,7 @@ namespace FlashBurner
             if ( Directory.Exists ( DUT + ":\\" ) )
             {
                 DriveInfo DUTInfo = new DriveInfo ( DUT );
-                long TestFileSize = (long)0;
+                long TestFileSize = 0;
 
                 if ( AutomaticFileGeneration )
                 {
@@ -1040,7 +1040,7 @@ namespace FlashBurner
                         // Subdirectories are ignored.
                         FileInfo[] TestFiles = TestFilesDirectory.GetFiles ();
 
-                        TestFileSize = (long)0;
+                        TestFileSize = 0;
 
                         foreach ( FileInfo TestFile in TestFiles )
                         {
@@ -1048,7 +1048,7 @@ namespace FlashBurner
                         }
 
                         // The custom set must total at least 512,000 bytes (500 KB).
-                        if ( TestFileSize >= (long)( 1024 * 500 ) )
+                        if ( TestFileSize >= 1024 * 500 )
                         {
                             if ( DUTInfo.AvailableFreeSpace >= TestFileSize )
                             {
@@ -1062,7 +1062,7 @@ namespace FlashBurner
                         }
                         else
                         {
-                            MessageBox.Show ( "Total size of your test directory content must be at least greater than " + FormatCapacity ( (long)( 1024 * 500 ) ) + "\n\n Please select a different folder from the \"Test Files\" group box or add more files in it.", "Test files size is too small", MessageBoxButtons.OK, MessageBoxIcon.Warning );
+                            MessageBox.Show ( "Total size of your test directory content must be at least greater than " + FormatCapacity ( 1024 * 500 ) + "\n\n Please select a different folder from the \"Test Files\" group box or add more files in it.", "Test files size is too small", MessageBoxButtons.OK, MessageBoxIcon.Warning );
                         }
                     }
                     else
