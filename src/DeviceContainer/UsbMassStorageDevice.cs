@@ -456,7 +456,6 @@ namespace DeviceContainer
             FilesAccess.SCSI_INQUIRY_STD_DATA inqStdDataBuffer = new FilesAccess.SCSI_INQUIRY_STD_DATA();
 
 
-            int psptd_output_length = Marshal.SizeOf(sptd); //sptd length        
             int psptd_output_length_with_buffer = Marshal.SizeOf(sptd) + SENSE_BUFFER_LENGTH; //sptd + sense buffer length        
             IntPtr psptd_output_buffer = Marshal.AllocHGlobal(psptd_output_length_with_buffer); //buffer which contains full sptd + sense buffer
 
@@ -499,7 +498,6 @@ namespace DeviceContainer
             Marshal.StructureToPtr(sptd, psptd_output_buffer, false);
 
             int retval = 0;
-            int psptd_offset = Marshal.SizeOf(sptd);
 
             {
                 if (!hDevice.IsInvalid)
@@ -555,7 +553,6 @@ namespace DeviceContainer
             flashData.Data = new byte[Marshal.SizeOf(flashData)];
 
 
-            int psptd_output_length = Marshal.SizeOf(sptd); //sptd length
             int psptd_output_length_with_buffer = Marshal.SizeOf(sptd) + SENSE_BUFFER_LENGTH; //sptd + sense buffer length
             IntPtr psptd_output_buffer = Marshal.AllocHGlobal(psptd_output_length_with_buffer); //buffer which contains full sptd + sense buffer
                         
@@ -587,7 +584,6 @@ namespace DeviceContainer
             Marshal.StructureToPtr(sptd, psptd_output_buffer, false);
 
             int retval = 0;
-            int psptd_offset = Marshal.SizeOf(sptd);
 
             {
                 if (!hDevice.IsInvalid)

@@ -162,7 +162,7 @@ namespace DeviceContainer
                     Thread mediaTypeThread = new Thread(GetDiskNumbers);
                     mediaTypeThread.Start();
 
-                    bool bTimeout = mediaTypeThread.Join(5000);
+                    mediaTypeThread.Join(5000);
                 }
                 return _diskNumbers;
             }

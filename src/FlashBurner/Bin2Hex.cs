@@ -181,8 +181,7 @@ namespace FlashBurner
         byte Complement(byte DataIn)
         {
             // Negation modulo 256: 0x10 gives 0xF0, and 0 stays 0.
-            byte result = (byte)(-DataIn);
-            return result;
+            return (byte)(-DataIn);
         }
     }
 }

@@ -59,7 +59,6 @@ namespace FlashBurner
         [STAThread]
         static void Main()
         {
-            int SW_Restore = SW_RESTORE;
             bool createdNew;
             // The named mutex acts as a single-instance guard, and createdNew is false when
             // another process already holds this name. The using keeps it held until
@@ -94,7 +93,7 @@ namespace FlashBurner
                         {
                             // Restoring first means a minimized window is not brought forward
                             // while still minimized.
-                            ShowWindow(process.MainWindowHandle, SW_Restore);
+                            ShowWindow(process.MainWindowHandle, SW_RESTORE);
                             SetForegroundWindow(process.MainWindowHandle);
                             break;
                         }

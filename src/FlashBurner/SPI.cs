@@ -72,7 +72,6 @@ namespace FlashBurner
         /// </summary>
         public byte[] ReadEEPROM(UInt32 iAddress, UInt32 size)
         {
-            byte opcode = OpcodeReadData;
             byte[] configData = new byte[size];
             UInt32 dataSize = size;
 
@@ -82,11 +81,11 @@ namespace FlashBurner
             SpinOnTXAvailable();
 
             // Send Read Data Opcode
-            WRITE_REG32(SPI_DAT1, SPICS_HOLD | SPI_WDEL | opcode);
+            WRITE_REG32(SPI_DAT1, SPICS_HOLD | SPI_WDEL | OpcodeReadData);
             // Every written byte clocks one byte back, so the receive buffer is read and discarded
             // to keep reads aligned with later bytes.
             SpinOnRXValid();
-            UInt32 temp = READ32(SPI_BUF); // Dummy clock
+            READ32(SPI_BUF); // Dummy clock
 
             // Send Address
             int i;
@@ -97,7 +96,7 @@ namespace FlashBurner
                 SpinOnTXAvailable();
                 WRITE_REG32(SPI_DAT1, SPICS_HOLD | SPI_WDEL | (iAddress >> (16 - (i * 8))) & 0xFF);
                 SpinOnRXValid();
-                temp = READ32(SPI_BUF); // Dummy clock
+                READ32(SPI_BUF); // Dummy clock
             }
 
             // Get Data Byte
@@ -120,7 +119,7 @@ namespace FlashBurner
             // ends.
             WRITE_REG32(SPI_DAT1, 0); // Deassert /SPICS0
             SpinOnRXValid();
-            temp = READ32(SPI_BUF); // Dummy clock
+            READ32(SPI_BUF); // Dummy clock
 
 
             return configData;
