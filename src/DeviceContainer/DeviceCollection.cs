@@ -164,31 +164,31 @@ namespace DeviceContainer
                             D1._path = Marshal.PtrToStringAuto(pDevicePath);
 
 
-                            uint S1;
-                            uint S2;
-                            uint S3=0;
+                            uint parentDevInst;
+                            uint grandparentDevInst;
+                            uint ancestorDevInst = 0;
                             // Walks up the device tree the requested number of levels; for
-                            // NoParent the device itself is used, and S3 stays zero only if the
-                            // level matches no case.
+                            // NoParent the device itself is used, and ancestorDevInst stays zero only
+                            // if the level matches no case.
                             switch (_parentLevel)
                             {
                                 case DeviceAccess.ParentLevel.NoParent:
-                                    S3 = devinfo.DevInst;
+                                    ancestorDevInst = devinfo.DevInst;
                                     break;
 
                                 case DeviceAccess.ParentLevel.Parent:
-                                    DeviceAccess.CM_Get_Parent(out S3, devinfo.DevInst, 0);
+                                    DeviceAccess.CM_Get_Parent(out ancestorDevInst, devinfo.DevInst, 0);
                                     break;
 
                                 case DeviceAccess.ParentLevel.Grandparent:
-                                    DeviceAccess.CM_Get_Parent(out S1, devinfo.DevInst, 0);
-                                    DeviceAccess.CM_Get_Parent(out S3, S1, 0);
+                                    DeviceAccess.CM_Get_Parent(out parentDevInst, devinfo.DevInst, 0);
+                                    DeviceAccess.CM_Get_Parent(out ancestorDevInst, parentDevInst, 0);
                                     break;
 
                                 case DeviceAccess.ParentLevel.GreatGrandparent:
-                                    DeviceAccess.CM_Get_Parent(out S1, devinfo.DevInst, 0);
-                                    DeviceAccess.CM_Get_Parent(out S2, S1, 0);
-                                    DeviceAccess.CM_Get_Parent(out S3, S2, 0);
+                                    DeviceAccess.CM_Get_Parent(out parentDevInst, devinfo.DevInst, 0);
+                                    DeviceAccess.CM_Get_Parent(out grandparentDevInst, parentDevInst, 0);
+                                    DeviceAccess.CM_Get_Parent(out ancestorDevInst, grandparentDevInst, 0);
                                     break;
                             }
 
@@ -199,7 +199,7 @@ namespace DeviceContainer
                             D1._friendlyPath = Marshal.PtrToStringAuto(deviceIDptr);
 
                             // ParentPath                            
-                            DeviceAccess.CM_Get_Device_ID(S3, deviceIDptr, padSize, 0);
+                            DeviceAccess.CM_Get_Device_ID(ancestorDevInst, deviceIDptr, padSize, 0);
                             D1._parentPath = Marshal.PtrToStringAuto(deviceIDptr);
                             Marshal.FreeHGlobal(deviceIDptr);
 

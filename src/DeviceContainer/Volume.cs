@@ -159,10 +159,10 @@ namespace DeviceContainer
                     // The lookup runs on its own thread, and this read waits at most 5000 ms. If
                     // it has not finished by then, null can be returned, and the next read starts
                     // another thread.
-                    Thread mediaTypeThread = new Thread(GetDiskNumbers);
-                    mediaTypeThread.Start();
+                    Thread diskNumbersThread = new Thread(GetDiskNumbers);
+                    diskNumbersThread.Start();
 
-                    mediaTypeThread.Join(5000);
+                    diskNumbersThread.Join(5000);
                 }
                 return _diskNumbers;
             }

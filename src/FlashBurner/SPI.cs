@@ -62,7 +62,7 @@ namespace FlashBurner
             } while ((READ32(SPI_FLG) & (1 << 8)) != 0);
         }
 
-        public void SpinOnSomething(byte flag)
+        public void SpinOnStatusFlag(byte flag)
         {
         }
 
@@ -77,7 +77,7 @@ namespace FlashBurner
 
             // The flash must not be busy and the transmit side must be free before the opcode goes
             // out, or the command can be lost.
-            SpinOnSomething(SpinOnBusy);
+            SpinOnStatusFlag(SpinOnBusy);
             SpinOnTXAvailable();
 
             // Send Read Data Opcode

@@ -286,7 +286,7 @@ namespace FlashBurner
 
             try
             {
-                LogDelegate ld = new LogDelegate ( this.PringLogDelegateMethod );
+                LogDelegate ld = new LogDelegate ( this.PrintLogDelegateMethod );
                 textBox1.BeginInvoke ( ld, new object[] { Text } );
             }
             catch { }
@@ -296,7 +296,7 @@ namespace FlashBurner
         /// The box is cleared once it passes 100 lines, so only recent lines stay on screen. The
         /// full history is kept only in the log file.
         /// </summary>
-        public void PringLogDelegateMethod ( string Text )
+        public void PrintLogDelegateMethod ( string Text )
         {
             if ( textBox1.Lines.Length > 100 )
             {
@@ -485,9 +485,9 @@ namespace FlashBurner
 
                     // Dismounting and partition removal log the Win32 error code on failure. The
                     // steps continue either way.
-                    bool DomsuccessValue = TestedDisk.DismountDiskVolumes ();
+                    bool DismountsuccessValue = TestedDisk.DismountDiskVolumes ();
 
-                    if ( !DomsuccessValue )
+                    if ( !DismountsuccessValue )
                     {
                         PrintToLog ( "(" + Marshal.GetLastWin32Error () + "): Unable to dismount the volumes on your disk. Please make sure your disk is not being used by another application and try again." );
                         PrintToLog ( "" );
