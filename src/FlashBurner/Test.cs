@@ -702,23 +702,6 @@ namespace FlashBurner
                         }
                     }
 
-                    if ( PartitionNformat || ( !VolumeIsSelected ) )
-                    {
-                        List<DeviceAccess.VolumeInfo> Volumes = TestedDisk.GetDiskVolumes ();
-
-                        if ( Volumes.Count > 0 )
-                        {
-                            DUT = Volumes[0].DriveLetter.Substring ( 0, 1 );
-                        }
-                        else
-                        {
-                            MessageBox.Show ( "No volume was found on the selected disk", "No volumes to test", MessageBoxButtons.OK, MessageBoxIcon.Error );
-                            ErrorsCount++;
-                            UpdateResult ( "UpdateErrorsNumber", null );
-                            return;
-                        }
-                    }
-
                     string TestFilesDirectory = "";
 
                     if ( GetTestDirectory ( ref TestFilesDirectory ) )
@@ -1304,9 +1287,6 @@ namespace FlashBurner
 
                 if (treeView1.SelectedNode.Level == 0)
                 {
-                    DiskInfoGroupBox.Visible = true;
-                    VolumeInfoGroupBox.Visible = false;
-
                     DiskInfoGroupBox.Visible = true;
                     VolumeInfoGroupBox.Visible = false;
 
