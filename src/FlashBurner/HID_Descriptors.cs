@@ -111,9 +111,9 @@ namespace FlashBurner
 		}
 
 		/// <summary>
-		/// Two bytes in little-endian order, low byte first. 0x010 is the same value as 0x10.
+		/// Two bytes in little-endian order, low byte first.
 		/// </summary>
-		private byte[] _bcdHID = new byte[] { 0x010, 0x01 };
+		private byte[] _bcdHID = new byte[] { 0x10, 0x01 };
 		[Category("02. HID Descriptor")]
 		public string bcdHID
 		{

@@ -395,7 +395,7 @@ namespace FlashBurner
                     ErrorsLabel.Text = ( ErrorsCount ).ToString ( "#,##0" );
                     break;
                 case "UpdateElapsedTime":
-                    ElapsedTimeLabel.Text = ElapsedTime.Hours.ToString ( "d2" ) + " : " + ElapsedTime.Minutes.ToString ( "d2" ) + " : " + ElapsedTime.Seconds.ToString ( "d2" ); ;
+                    ElapsedTimeLabel.Text = ElapsedTime.Hours.ToString ( "d2" ) + " : " + ElapsedTime.Minutes.ToString ( "d2" ) + " : " + ElapsedTime.Seconds.ToString ( "d2" );
                     break;
                 default:
                     break;
