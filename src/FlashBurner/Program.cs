@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.ComponentModel;
-using System.Collections.Generic;
 using FlashBurner;
 using System.Threading;
 
